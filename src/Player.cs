@@ -169,7 +169,7 @@ public class Player : MonoBehaviour {
 		if (LevelScript.numberofplayeralive < LevelScript.numberofplayer) {
 			if (this.name == "Joueur1")  // check the player who win for color in 3D text
 			{
-				CentralScript.changetext("Blue Wins");
+				CentralScript.changetext("Green Wins");
 			} 
 			else if (this.name == "Joueur2") 
 			{
