@@ -165,8 +165,9 @@ public class Player : MonoBehaviour {
 		{
 			loosetail = false;
 		}
-		// Once any player has died, every remaining player writes its win text each frame.
-		if (LevelScript.numberofplayeralive < LevelScript.numberofplayer) {
+		// Once any player has died, every remaining player writes its win text each frame. The dead
+		// one still updates until its Destroy at the end of the frame, and must not claim the win.
+		if (alive && LevelScript.numberofplayeralive < LevelScript.numberofplayer) {
 			if (this.name == "Joueur1")  // check the player who win for color in 3D text
 			{
 				CentralScript.changetext("Green Wins");

@@ -1,0 +1,58 @@
+using UnityEngine;
+using Xunit;
+
+public class MatchTests {
+	static Player Joueur (string name) => Play.Get<Player> (name);
+
+	/// <summary>Loads the match and runs its countdown.</summary>
+	static void Start (string scene) {
+		Play.Load (scene);
+		Play.Frames (146);
+	}
+
+	[Fact]
+	public void TwoPlayerMatchCountsDownSteersAndNamesTheSurvivor () {
+		Play.Load ("IphoneBlackGame");
+		Play.Frames (2);
+		Assert.Equal ("3", Play.Text);
+		Play.Frames (60);
+		Assert.Equal ("2", Play.Text);
+		Play.Frames (60);
+		Assert.Equal ("1", Play.Text);
+		Play.Frames (24);
+		Assert.Equal ("begin", Play.Get<AudioSource> ("AudioSource").clip.name);
+		Player joueur1 = Joueur ("Joueur1"), joueur2 = Joueur ("Joueur2");
+		Play.Frames (1, KeyCode.D, KeyCode.UpArrow);
+		Assert.Equal (6, joueur1.dir);
+		Assert.Equal (2, joueur2.dir);	//never straight back
+		Play.Frames (30);
+		GameObject[] trail = GameObject.FindGameObjectsWithTag ("Wall1");
+		Assert.InRange (trail.Length, 30, 33);
+		Assert.All (trail, wall => Assert.Equal ("Wall1(Clone)", wall.name));
+		// Joueur2 runs into Joueur1's trail, just behind it.
+		joueur2.transform.position = joueur1.transform.position + new Vector3 (-1, 0.5f, 0);
+		Play.Frames (10);
+		Assert.False (joueur2.alive);
+		Assert.Null (GameObject.Find ("Joueur2"));
+		Assert.True (GameObject.Find ("Explosion(Clone)"));
+		Assert.Equal ("Green Wins", Play.Text);
+		Assert.Equal (Play.Get<CentralText> ("Central3DText").Textcolor[0], Play.Get<TextMesh> ("Central3DText").color);
+		Play.Frames (180);
+		Assert.Equal ("IphoneBlack", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void TheOtherPlayerWinsWhenJoueur1HitsAnOuterWall () {
+		Start ("IphoneBlackGame");
+		Joueur ("Joueur1").transform.position = new Vector3 (10, 29, 0);
+		Play.Frames (10);
+		Assert.Equal ("Red Wins", Play.Text);
+	}
+
+	[Fact]
+	public void BothDeadIsADraw () {
+		Start ("IphoneBlackGame");
+		Play.Frames (200);
+		Assert.Equal ("Draw", Play.Text);
+	}
+}
