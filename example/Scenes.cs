@@ -99,6 +99,7 @@ public static class Scenes {
 		player.playernumber = number;
 		player.dir = dir;
 		player.is_AI = ai;
+		player.is_in_menu = ai;
 		player.Wall1 = Resources.Load ("Wall1") as GameObject;
 		player.Wall2 = Resources.Load ("Wall2") as GameObject;
 		player.Explosionprefab = Resources.Load ("Explosion") as GameObject;
