@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -8,25 +7,6 @@ using Xunit;
 /// </summary>
 public class JobTests {
 	static Player Joueur (string name) => Play.Get<Player> (name);
-
-	static GameObject Put (string prefab, Vector3 position) {
-		GameObject go = UnityEngine.Object.Instantiate (Resources.Load (prefab)) as GameObject;
-		go.transform.position = position;
-		return go;
-	}
-
-	/// <summary>What the scripts print while it runs.</summary>
-	public static string Printed (Action run) {
-		TextWriter console = Console.Out;
-		var printed = new StringWriter ();
-		Console.SetOut (printed);
-		try {
-			run ();
-		} finally {
-			Console.SetOut (console);
-		}
-		return printed.ToString ();
-	}
 
 	[Fact]
 	public void SplashLoadsTheLogoAfter3Seconds () {
@@ -80,7 +60,7 @@ public class JobTests {
 		Play.Frames (146);
 		Assert.Null (GameObject.Find ("Joueur2"));
 		Player joueur = Joueur ("Joueur1");
-		Put ("Food", joueur.transform.position + new Vector3 (0, 1, 0));
+		Play.Put ("Food", joueur.transform.position + new Vector3 (0, 1, 0));
 		Play.Frames (10);
 		Assert.Equal (1, joueur.foodeaten);
 		Assert.Equal ("snes-startup", Play.Get<AudioSource> ("AudioSource").clip.name);
@@ -96,7 +76,7 @@ public class JobTests {
 	public void BonusGivesItsToucherAnEffectInItsColour () {
 		Play.Load ("IphoneBlackGame");
 		Play.Frames (146);
-		GameObject bonus = Put ("Bonus", Joueur ("Joueur2").transform.position - new Vector3 (0, 1, 0));
+		GameObject bonus = Play.Put ("Bonus", Joueur ("Joueur2").transform.position - new Vector3 (0, 1, 0));
 		Play.Frames (15);
 		Assert.False (bonus.activeSelf);
 		Assert.Contains (Play.Text, new[] { "Meteor Shower", "Tornado", "Stinky Feet", "Jungle Frenzy", "Laws of Attraction", "Speedmo",
@@ -130,13 +110,13 @@ public class JobTests {
 		GameObject.Find ("Joueur1").SetActive (false);
 		GameObject.Find ("Joueur2").SetActive (false);
 		Vector3 ahead = new Vector3 (15, 15, 0);
-		Rigidbody near = Put ("Wall1", ahead + new Vector3 (1, 0, 0)).GetComponent<Rigidbody> ();
-		GameObject meteor = Put ("Meteor", ahead);
-		Put ("Food", ahead);
+		Rigidbody near = Play.Put ("Wall1", ahead + new Vector3 (1, 0, 0)).GetComponent<Rigidbody> ();
+		GameObject meteor = Play.Put ("Meteor", ahead);
+		Play.Put ("Food", ahead);
 		Play.Frames (2);
 		Assert.True (meteor);	//food does not stop it
 		Assert.True (meteor.GetComponent<Rigidbody> ().velocity.x < 0 && meteor.GetComponent<Rigidbody> ().velocity.y < 0);
-		Put ("Wall2", meteor.transform.position);
+		Play.Put ("Wall2", meteor.transform.position);
 		Play.Frames (1);
 		Assert.False (meteor);
 		GameObject blast = GameObject.Find ("Small explosion(Clone)");
@@ -145,7 +125,7 @@ public class JobTests {
 		Assert.True (blast.activeSelf);
 		Play.Frames (3);
 		Assert.False (blast.activeSelf);
-		GameObject lone = Put ("Meteor", new Vector3 (100, 100, 0));
+		GameObject lone = Play.Put ("Meteor", new Vector3 (100, 100, 0));
 		Play.Frames (1199);
 		Assert.True (lone);
 		Play.Frames (2);
@@ -155,7 +135,6 @@ public class JobTests {
 	[Fact]
 	public void StarIsDrawnToThePlayersExplodesAndGoesAfter10Seconds () {
 		Play.Load ("IphoneBlackGame");
-		Play.Frames (146);
 		GameObject star = new GameObject ("star");
 		star.AddComponent<Rigidbody> ();
 		star.AddComponent<star> ();
@@ -164,16 +143,21 @@ public class JobTests {
 		Play.Frames (1);
 		Vector3 drawn = star.GetComponent<Rigidbody> ().velocity - pushed;
 		Assert.True (drawn.x > 0 && drawn.y > 0);	//towards both players, up and right of it
-		Play.Frames (598);
-		Assert.False (star);
+		GameObject.Find ("Joueur1").SetActive (false);	//so that no end of the match reloads the scene
+		GameObject.Find ("Joueur2").SetActive (false);
+		new GameObject ("rock").AddComponent<BoxCollider> ().transform.position = new Vector3 (15, 15, 0);
 		GameObject other = new GameObject ("star");
 		other.AddComponent<Rigidbody> ();
 		other.AddComponent<BoxCollider> ();
 		other.AddComponent<star> ();
-		other.transform.position = Joueur ("Joueur1").transform.position;
-		Assert.Contains ("allo", Printed (() => Play.Frames (1)));
+		other.transform.position = new Vector3 (15, 15, 0);
+		Assert.Contains ("allo", Play.Printed (() => Play.Frames (1)));
 		Assert.False (other);
 		Assert.True (GameObject.Find ("Small explosion(Clone)"));
+		Play.Frames (596);
+		Assert.True (star);
+		Play.Frames (1);
+		Assert.False (star);
 	}
 
 	[Fact]
@@ -182,14 +166,14 @@ public class JobTests {
 		Play.Frames (20);
 		Player joueur = Joueur ("Joueur1");
 		Vector3 at = joueur.transform.position;
-		Put ("Food", at + new Vector3 (0, 0.8f, 0));
-		Put ("Food", at + new Vector3 (-1.2f, 0.1f, 0));	//on the moustache's right, going up
+		Play.Put ("Food", at + new Vector3 (0, 0.8f, 0));
+		Play.Put ("Food", at + new Vector3 (-1.2f, 0.1f, 0));	//on the moustache's right, going up
 		Play.Frames (1);
 		Assert.Equal (6, joueur.dir);
 		Play.Load ("IphoneBlack");
 		Play.Frames (20);
 		joueur = Joueur ("Joueur1");
-		Put ("Bonus", joueur.transform.position + new Vector3 (0.8f, 0.1f, 0));
+		Play.Put ("Bonus", joueur.transform.position + new Vector3 (0.8f, 0.1f, 0));
 		Play.Frames (1);
 		Assert.Equal (6, joueur.dir);
 	}
@@ -211,10 +195,10 @@ public class JobTests {
 		button.AddComponent<GUITexture> ().pixelInset = new Rect (0, 0, 100, 100);
 		Arrow arrow = button.AddComponent<Arrow> ();
 		Input.touches = new[] { new Touch { position = new Vector2 (50, 50), phase = TouchPhase.Began } };
-		Assert.Contains ("HELLO FROM TEST BUTTON!", Printed (() => Play.Frames (1)));
+		Assert.Contains ("HELLO FROM TEST BUTTON!", Play.Printed (() => Play.Frames (1)));
 		arrow.disableTouches = true;
 		Input.touches = new[] { new Touch { position = new Vector2 (50, 50), phase = TouchPhase.Began } };
-		Assert.DoesNotContain ("HELLO", Printed (() => Play.Frames (1)));
+		Assert.DoesNotContain ("HELLO", Play.Printed (() => Play.Frames (1)));
 	}
 
 	[Fact]

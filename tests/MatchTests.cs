@@ -35,6 +35,8 @@ public class MatchTests {
 		Assert.False (joueur2.alive);
 		Assert.Null (GameObject.Find ("Joueur2"));
 		Assert.True (GameObject.Find ("Explosion(Clone)"));
+		Assert.Contains (GameObject.FindGameObjectsWithTag ("Wall2"), wall => wall.GetComponent<Rigidbody> ().velocity.magnitude > 1);	//blown away
+		Assert.All (GameObject.FindGameObjectsWithTag ("Wall1"), wall => Assert.Equal (0, wall.GetComponent<Rigidbody> ().velocity.magnitude));
 		Assert.Equal ("Green Wins", Play.Text);
 		Assert.Equal (Play.Get<CentralText> ("Central3DText").Textcolor[0], Play.Get<TextMesh> ("Central3DText").color);
 		Play.Frames (180);

@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using UnityEngine;
+using Random = UnityEngine.Random;
 using Xunit;
 
 // The engine stand-in is one for the whole process: the tests run one at a time.
@@ -26,4 +29,32 @@ static class Play {
 
 	public static T Get<T> (string name) where T : class => GameObject.Find (name).GetComponent<T> ();
 	public static string Text => Get<TextMesh> ("Central3DText").text;
+
+	public static GameObject Put (string prefab, Vector3 position) {
+		GameObject go = UnityEngine.Object.Instantiate (Resources.Load (prefab)) as GameObject;
+		go.transform.position = position;
+		return go;
+	}
+
+	/// <summary>Seeds Random so that the next Random.Range (0, 15), a bonus's roll, gives effect.</summary>
+	public static void Roll (int effect) {
+		int seed = 0;
+		do
+			Random.InitState (++seed);
+		while (Random.Range (0, 15) != effect);
+		Random.InitState (seed);
+	}
+
+	/// <summary>What the scripts print while it runs.</summary>
+	public static string Printed (Action run) {
+		TextWriter console = Console.Out;
+		var printed = new StringWriter ();
+		Console.SetOut (printed);
+		try {
+			run ();
+		} finally {
+			Console.SetOut (console);
+		}
+		return printed.ToString ();
+	}
 }
