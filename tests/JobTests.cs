@@ -6,8 +6,6 @@ using Xunit;
 /// One short test a job of the game (the two-player match is in MatchTests).
 /// </summary>
 public class JobTests {
-	static Player Joueur (string name) => Play.Get<Player> (name);
-
 	[Fact]
 	public void SplashLoadsTheLogoAfter3Seconds () {
 		Play.Load ("Splash");
@@ -39,12 +37,12 @@ public class JobTests {
 	public void MenuRunsTheAiShowsTheDemoWinnerAndReturnStartsTheMatch () {
 		Play.Load ("IphoneBlack");
 		Play.Frames (400);	//going straight, Joueur1 would have hit the top wall after 195
-		Assert.True (Joueur ("Joueur1").alive && Joueur ("Joueur2").alive);
+		Assert.True (Play.Joueur ("Joueur1").alive && Play.Joueur ("Joueur2").alive);
 		Assert.Equal ("Play", Play.Text);
 		GameObject text = GameObject.Find ("Central3DText");
 		text.SendMessage ("OnMouseEnter");
 		Assert.Equal (0.53f, text.GetComponent<TextMesh> ().characterSize);
-		Joueur ("Joueur2").transform.position = new Vector3 (30, 15, 0);
+		Play.Joueur ("Joueur2").transform.position = new Vector3 (30, 15, 0);
 		Play.Frames (1);
 		Assert.Equal ("Green Wins", Play.Text);
 		Play.Frames (181);
@@ -56,10 +54,9 @@ public class JobTests {
 
 	[Fact]
 	public void SinglePlayerEatsFoodAndEndsWithItsScore () {
-		Play.Load ("IphoneBlackSingle");
-		Play.Frames (146);
+		Play.Match ("IphoneBlackSingle");
 		Assert.Null (GameObject.Find ("Joueur2"));
-		Player joueur = Joueur ("Joueur1");
+		Player joueur = Play.Joueur ("Joueur1");
 		Play.Put ("Food", joueur.transform.position + new Vector3 (0, 1, 0));
 		Play.Frames (10);
 		Assert.Equal (1, joueur.foodeaten);
@@ -74,9 +71,8 @@ public class JobTests {
 
 	[Fact]
 	public void BonusGivesItsToucherAnEffectInItsColour () {
-		Play.Load ("IphoneBlackGame");
-		Play.Frames (146);
-		GameObject bonus = Play.Put ("Bonus", Joueur ("Joueur2").transform.position - new Vector3 (0, 1, 0));
+		Play.Match ();
+		GameObject bonus = Play.Put ("Bonus", Play.Joueur ("Joueur2").transform.position - new Vector3 (0, 1, 0));
 		Play.Frames (15);
 		Assert.False (bonus.activeSelf);
 		Assert.Contains (Play.Text, new[] { "Meteor Shower", "Tornado", "Stinky Feet", "Jungle Frenzy", "Laws of Attraction", "Speedmo",
@@ -86,18 +82,16 @@ public class JobTests {
 
 	[Fact]
 	public void TouchDevicePickupBringsArmagedonAndGoesAfter400Frames () {
-		Play.Load ("IphoneBlackGame");
-		Play.Frames (146);
+		Play.Match ();
 		GameObject pickup = new GameObject ("Bonus(Clone)");	//the touch device's bonus
 		pickup.AddComponent<Rigidbody> ();
 		pickup.AddComponent<BoxCollider> ().size = new Vector3 (0.5f, 0.5f, 1);
 		pickup.AddComponent<BonusIphone> ();
-		pickup.transform.position = Joueur ("Joueur1").transform.position + new Vector3 (0, 0.35f, 0);
+		pickup.transform.position = Play.Joueur ("Joueur1").transform.position + new Vector3 (0, 0.35f, 0);
 		Play.Frames (2);
 		Assert.Equal ("Armagedon", Play.Text);
 		Assert.Equal (30, GameObject.FindGameObjectsWithTag ("Meteor").Length);
-		GameObject.Find ("Joueur1").SetActive (false);	//so that no end of the match reloads the scene
-		GameObject.Find ("Joueur2").SetActive (false);
+		Play.Aside ();
 		Play.Frames (397);
 		Assert.True (pickup);
 		Play.Frames (1);
@@ -107,8 +101,7 @@ public class JobTests {
 	[Fact]
 	public void MeteorFallsExplodesOnATrailAndGoesAfter20Seconds () {
 		Play.Load ("IphoneBlackGame");
-		GameObject.Find ("Joueur1").SetActive (false);
-		GameObject.Find ("Joueur2").SetActive (false);
+		Play.Aside ();
 		Vector3 ahead = new Vector3 (15, 15, 0);
 		Rigidbody near = Play.Put ("Wall1", ahead + new Vector3 (1, 0, 0)).GetComponent<Rigidbody> ();
 		GameObject meteor = Play.Put ("Meteor", ahead);
@@ -143,8 +136,7 @@ public class JobTests {
 		Play.Frames (1);
 		Vector3 drawn = star.GetComponent<Rigidbody> ().velocity - pushed;
 		Assert.True (drawn.x > 0 && drawn.y > 0);	//towards both players, up and right of it
-		GameObject.Find ("Joueur1").SetActive (false);	//so that no end of the match reloads the scene
-		GameObject.Find ("Joueur2").SetActive (false);
+		Play.Aside ();
 		new GameObject ("rock").AddComponent<BoxCollider> ().transform.position = new Vector3 (15, 15, 0);
 		GameObject other = new GameObject ("star");
 		other.AddComponent<Rigidbody> ();
@@ -164,7 +156,7 @@ public class JobTests {
 	public void AiTurnsAwayFromAnObstacleAndTowardsABonus () {
 		Play.Load ("IphoneBlack");
 		Play.Frames (20);
-		Player joueur = Joueur ("Joueur1");
+		Player joueur = Play.Joueur ("Joueur1");
 		Vector3 at = joueur.transform.position;
 		Play.Put ("Food", at + new Vector3 (0, 0.8f, 0));
 		Play.Put ("Food", at + new Vector3 (-1.2f, 0.1f, 0));	//on the moustache's right, going up
@@ -172,7 +164,7 @@ public class JobTests {
 		Assert.Equal (6, joueur.dir);
 		Play.Load ("IphoneBlack");
 		Play.Frames (20);
-		joueur = Joueur ("Joueur1");
+		joueur = Play.Joueur ("Joueur1");
 		Play.Put ("Bonus", joueur.transform.position + new Vector3 (0.8f, 0.1f, 0));
 		Play.Frames (1);
 		Assert.Equal (6, joueur.dir);
@@ -180,12 +172,11 @@ public class JobTests {
 
 	[Fact]
 	public void TouchesOnTheHalvesOfTheScreenTurnThePlayers () {
-		Play.Load ("IphoneBlackGame");
-		Play.Frames (146);
+		Play.Match ();
 		Input.touches = new[] { new Touch { position = new Vector2 (100, 100), phase = TouchPhase.Began } };
 		Play.Frames (1);
-		Assert.Equal (4, Joueur ("Joueur2").dir);
-		Assert.Equal (8, Joueur ("Joueur1").dir);
+		Assert.Equal (4, Play.Joueur ("Joueur2").dir);
+		Assert.Equal (8, Play.Joueur ("Joueur1").dir);
 	}
 
 	[Fact]

@@ -4,8 +4,7 @@ using Xunit;
 public class LevelTests {
 	static Level1 Arena () {
 		Play.Load ("IphoneBlackGame");
-		GameObject.Find ("Joueur1").SetActive (false);
-		GameObject.Find ("Joueur2").SetActive (false);
+		Play.Aside ();
 		return Play.Get<Level1> ("Main Camera");
 	}
 

@@ -2,14 +2,6 @@ using UnityEngine;
 using Xunit;
 
 public class MatchTests {
-	static Player Joueur (string name) => Play.Get<Player> (name);
-
-	/// <summary>Loads the match and runs its countdown.</summary>
-	static void Start (string scene) {
-		Play.Load (scene);
-		Play.Frames (146);
-	}
-
 	[Fact]
 	public void TwoPlayerMatchCountsDownSteersAndNamesTheSurvivor () {
 		Play.Load ("IphoneBlackGame");
@@ -21,7 +13,7 @@ public class MatchTests {
 		Assert.Equal ("1", Play.Text);
 		Play.Frames (24);
 		Assert.Equal ("begin", Play.Get<AudioSource> ("AudioSource").clip.name);
-		Player joueur1 = Joueur ("Joueur1"), joueur2 = Joueur ("Joueur2");
+		Player joueur1 = Play.Joueur ("Joueur1"), joueur2 = Play.Joueur ("Joueur2");
 		Play.Frames (1, KeyCode.D, KeyCode.UpArrow);
 		Assert.Equal (6, joueur1.dir);
 		Assert.Equal (2, joueur2.dir);	//never straight back
@@ -45,15 +37,15 @@ public class MatchTests {
 
 	[Fact]
 	public void TheOtherPlayerWinsWhenJoueur1HitsAnOuterWall () {
-		Start ("IphoneBlackGame");
-		Joueur ("Joueur1").transform.position = new Vector3 (10, 29, 0);
+		Play.Match ();
+		Play.Joueur ("Joueur1").transform.position = new Vector3 (10, 29, 0);
 		Play.Frames (10);
 		Assert.Equal ("Red Wins", Play.Text);
 	}
 
 	[Fact]
 	public void BothDeadIsADraw () {
-		Start ("IphoneBlackGame");
+		Play.Match ();
 		Play.Frames (200);
 		Assert.Equal ("Draw", Play.Text);
 	}

@@ -27,7 +27,22 @@ static class Play {
 			Engine.Frame ();
 	}
 
+	/// <summary>A match after its countdown.</summary>
+	public static void Match (string scene = "IphoneBlackGame") {
+		Load (scene);
+		Frames (146);
+	}
+
+	/// <summary>Puts the players aside, so that no end of the match reloads the scene.</summary>
+	public static (Player, Player) Aside () {
+		Player joueur1 = Joueur ("Joueur1"), joueur2 = Joueur ("Joueur2");
+		joueur1.gameObject.SetActive (false);
+		joueur2.gameObject.SetActive (false);
+		return (joueur1, joueur2);
+	}
+
 	public static T Get<T> (string name) where T : class => GameObject.Find (name).GetComponent<T> ();
+	public static Player Joueur (string name) => Get<Player> (name);
 	public static string Text => Get<TextMesh> ("Central3DText").text;
 
 	public static GameObject Put (string prefab, Vector3 position) {

@@ -5,22 +5,12 @@ using Xunit;
 /// The rules and branches that the jobs rest on.
 /// </summary>
 public class RuleTests {
-	static Player Joueur (string name) => Play.Get<Player> (name);
-
-	/// <summary>A match after its countdown.</summary>
-	static void Match (string scene = "IphoneBlackGame") {
-		Play.Load (scene);
-		Play.Frames (146);
-	}
-
 	/// <summary>A match with its players put aside, so that no end reloads it.</summary>
 	static (Player, Player) Quiet (string scene = "IphoneBlackGame") {
 		Play.Load (scene);
-		Player joueur1 = Joueur ("Joueur1"), joueur2 = Joueur ("Joueur2");
-		joueur1.gameObject.SetActive (false);
-		joueur2.gameObject.SetActive (false);
+		(Player, Player) joueurs = Play.Aside ();
 		Play.Frames (1);
-		return (joueur1, joueur2);
+		return joueurs;
 	}
 
 	/// <summary>The player picks up a bonus that rolls that effect.</summary>
@@ -87,8 +77,8 @@ public class RuleTests {
 
 	[Fact]
 	public void FreezeHoldsThePlayerUntilItsTimerReachesZero () {
-		Match ();
-		Player joueur = Joueur ("Joueur1");
+		Play.Match ();
+		Player joueur = Play.Joueur ("Joueur1");
 		Pickup (joueur, 10);
 		Assert.Equal ("Freeze!", Play.Text);
 		Play.Frames (2);
@@ -103,8 +93,8 @@ public class RuleTests {
 
 	[Fact]
 	public void AnInvinciblePlayerPassesTrailsButDiesAtAnOuterWall () {
-		Match ();
-		Player joueur = Joueur ("Joueur1");
+		Play.Match ();
+		Player joueur = Play.Joueur ("Joueur1");
 		joueur.invinsible = true;
 		joueur.invinsibletimer = 500;
 		for (int i = -3; i <= 3; i++)
@@ -120,9 +110,9 @@ public class RuleTests {
 
 	[Fact]
 	public void ADeathIsCountedOnce () {
-		Match ();
+		Play.Match ();
 		Play.Frames (10);
-		Joueur ("Joueur2").transform.position = Joueur ("Joueur1").transform.position - new Vector3 (0, 0.35f, 0);	//on two segments at once
+		Play.Joueur ("Joueur2").transform.position = Play.Joueur ("Joueur1").transform.position - new Vector3 (0, 0.35f, 0);	//on two segments at once
 		Play.Frames (1);
 		Assert.Equal (1, Play.Get<Level1> ("Main Camera").numberofplayeralive);
 		Assert.Equal ("Green Wins", Play.Text);
@@ -130,9 +120,9 @@ public class RuleTests {
 
 	[Fact]
 	public void AnOuterWallPutsASegmentBackToThePoolReset () {
-		Match ();
-		Joueur ("Joueur1").freeze = true;	//so that it takes no segment from the pool
-		Joueur ("Joueur1").freezetimer = 100;
+		Play.Match ();
+		Play.Joueur ("Joueur1").freeze = true;	//so that it takes no segment from the pool
+		Play.Joueur ("Joueur1").freezetimer = 100;
 		Wall wall = GameObject.FindGameObjectsWithTag ("Wall1")[0].GetComponent<Wall> ();
 		wall.fakedeath = wall.loosetail = true;
 		wall.loosetailtimer = 1000;
@@ -146,9 +136,9 @@ public class RuleTests {
 
 	[Fact]
 	public void AReusedSegmentLivesTenStepsLongerForEachFoodEaten () {
-		Match ();
+		Play.Match ();
 		Play.Frames (60);	//the first segments are back in the pool
-		Player joueur = Joueur ("Joueur1");
+		Player joueur = Play.Joueur ("Joueur1");
 		joueur.foodeaten = 2;
 		Play.Frames (1);
 		Assert.Equal (70, joueur.Wallscript.life);
@@ -172,8 +162,8 @@ public class RuleTests {
 
 	[Fact]
 	public void FreedomAndSlipperyActOnTheTouchersOwnTrail () {
-		Match ();
-		Player joueur1 = Joueur ("Joueur1"), joueur2 = Joueur ("Joueur2");
+		Play.Match ();
+		Player joueur1 = Play.Joueur ("Joueur1"), joueur2 = Play.Joueur ("Joueur2");
 		joueur2.foodeaten = 3;
 		Pickup (joueur2, 13);
 		Assert.Equal (0, joueur2.foodeaten);
