@@ -87,7 +87,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
+		static System.Random random = new System.Random(0);	//the same game from the same input
 		public static void InitState(int seed) => random = new System.Random(seed);
 		/// <summary>max is left out.</summary>
 		public static int Range(int min, int max) => min < max ? random.Next(min, max) : min;
