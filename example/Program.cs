@@ -43,10 +43,8 @@ public static class Program {
 				string[] xy = part[1].Split (',');
 				touches.Add (new Touch { position = new Vector2 (float.Parse (xy[0]), float.Parse (xy[1])), phase = TouchPhase.Began });
 			}
-			else if (part.Length == 2 && GameObject.Find (part[1]) != null) {
-				string message = part[0] == "click" ? "OnMouseDown" : part[0] == "enter" ? "OnMouseEnter" : "OnMouseExit";
-				GameObject.Find (part[1]).SendMessage (message);
-			}
+			else if (part.Length == 2 && GameObject.Find (part[1]) is GameObject target)
+				target.SendMessage (part[0] == "click" ? "OnMouseDown" : part[0] == "enter" ? "OnMouseEnter" : "OnMouseExit");
 			else
 				Console.WriteLine ("unknown input: " + word);
 		}
@@ -57,8 +55,9 @@ public static class Program {
 	/// Prints the scene that loaded and each new text of the central text.
 	/// </summary>
 	static void Report () {
-		if (camera != GameObject.Find ("Main Camera")) {	//a scene loaded
-			camera = GameObject.Find ("Main Camera");
+		GameObject loaded = GameObject.Find ("Main Camera");
+		if (camera != loaded) {	//a scene loaded
+			camera = loaded;
 			shown = null;
 			players = GameObject.FindGameObjectsWithTag ("Player");
 			Console.WriteLine (Time.frameCount + ": scene " + Application.loadedLevelName);
