@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class Bonus : MonoBehaviour {
 	/// <summary>
-	/// Static and shared by every Bonus, so the arena keeps shrinking after the pickup that started
-	/// it is gone.
+	/// Static and shared by every Bonus, and stepped once per fixed step by the level's Level1, so
+	/// the arena keeps shrinking after the pickup that started it is gone.
 	/// </summary>
 	public static int wallNbTime = 0;
 	Level1 LevelScript;
@@ -23,15 +23,15 @@ public class Bonus : MonoBehaviour {
 	public GameObject[] list;
 	public Wall Wallscript;
 	
-	GameObject OutWallUp;
-	GameObject OutWallDown;
-	GameObject OutWallLeft;
-	GameObject OutWallRight;
+	static GameObject OutWallUp;
+	static GameObject OutWallDown;
+	static GameObject OutWallLeft;
+	static GameObject OutWallRight;
 	
-	Vector3 VOutWallUp;
-	Vector3 VOutWallDown;
-	Vector3 VOutWallLeft;
-	Vector3 VOutWallRight;
+	static Vector3 VOutWallUp;
+	static Vector3 VOutWallDown;
+	static Vector3 VOutWallLeft;
+	static Vector3 VOutWallRight;
 	
 	
 	// Use this for initialization
@@ -48,11 +48,6 @@ public class Bonus : MonoBehaviour {
 		life--;
 		if (life == 0)
 			gameObject.SetActive (false);
-		
-		// Every active Bonus checks this counter, and each one that calls moveWall consumes one
-		// step of it.
-		if (wallNbTime > 0)
-			moveWall ();
 	}
 	
 	void OnTriggerEnter(Collider other){
@@ -237,7 +232,7 @@ public class Bonus : MonoBehaviour {
 		}
 	
 	//Indiana wall func
-	public void moveWall ()
+	public static void moveWall ()
 	{
 		// The four outer walls are looked up by name on every step, so they must exist under
 		// exactly these names.

@@ -41,6 +41,11 @@ public class Level1 : MonoBehaviour {
 		}
 	}
 
+	void FixedUpdate () {
+		if (Bonus.wallNbTime > 0)	//Indiana Walls close the arena one step at a time
+			Bonus.moveWall ();
+	}
+
 	void Spawn (string prefab) {	//put a prefab at a random point between the outer walls
 		GameObject n = Instantiate (Resources.Load (prefab)) as GameObject;
 		n.transform.position = new Vector3 (Random.Range (GameObject.Find ("OutWallLeft").transform.position.x, GameObject.Find ("OutWallRight").transform.position.x),

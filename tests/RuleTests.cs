@@ -152,7 +152,9 @@ public class RuleTests {
 		Pickup (joueur, 7);
 		Assert.Equal ("Indiana Walls", Play.Text);
 		Assert.Equal (500, Bonus.wallNbTime);
-		Play.Frames (300);	//the two bonuses left step one each
+		Play.Frames (300);	//one step a frame, however many bonuses are about
+		Assert.Equal (200, Bonus.wallNbTime);
+		Play.Frames (200);	//and on once the bonuses are gone
 		Assert.Equal (0, Bonus.wallNbTime);
 		Assert.Equal (29.5f, GameObject.Find ("OutWallUp").transform.position.y, 2);
 		Assert.Equal (0.5f, GameObject.Find ("OutWallDown").transform.position.y, 2);
