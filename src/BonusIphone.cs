@@ -168,7 +168,8 @@ public class BonusIphone : MonoBehaviour {
 						break;
 						
 				}
-			
+				// The pickup is consumed whatever effect was rolled.
+				Destroy (gameObject);
 		}
 	}
 

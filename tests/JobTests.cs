@@ -81,21 +81,28 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void TouchDevicePickupBringsArmagedonAndGoesAfter400Frames () {
+	public void TouchDevicePickupBringsArmagedonOnceAndGoesAfter400Frames () {
 		Play.Match ();
-		GameObject pickup = new GameObject ("Bonus(Clone)");	//the touch device's bonus
-		pickup.AddComponent<Rigidbody> ();
-		pickup.AddComponent<BoxCollider> ().size = new Vector3 (0.5f, 0.5f, 1);
-		pickup.AddComponent<BonusIphone> ();
-		pickup.transform.position = Play.Joueur ("Joueur1").transform.position + new Vector3 (0, 0.35f, 0);
+		GameObject touched = Pickup (Play.Joueur ("Joueur1").transform.position + new Vector3 (0, 0.35f, 0));
 		Play.Frames (2);
 		Assert.Equal ("Armagedon", Play.Text);
 		Assert.Equal (30, GameObject.FindGameObjectsWithTag ("Meteor").Length);
+		Assert.False (touched);
 		Play.Aside ();
-		Play.Frames (397);
+		GameObject pickup = Pickup (new Vector3 (25, 5, 0));
+		Play.Frames (399);
 		Assert.True (pickup);
 		Play.Frames (1);
 		Assert.False (pickup);
+	}
+
+	static GameObject Pickup (Vector3 position) {	//the touch device's bonus
+		GameObject pickup = new GameObject ("Bonus(Clone)");
+		pickup.AddComponent<Rigidbody> ();
+		pickup.AddComponent<BoxCollider> ().size = new Vector3 (0.5f, 0.5f, 1);
+		pickup.AddComponent<BonusIphone> ();
+		pickup.transform.position = position;
+		return pickup;
 	}
 
 	[Fact]
