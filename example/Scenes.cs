@@ -18,7 +18,7 @@ public static class Scenes {
 		Engine.scenes["IphoneBlackGame"] = () => Arena (2, false);
 		Engine.scenes["IphoneBlackSingle"] = () => Arena (1, false);
 
-		foreach (string name in new[] { "Wall1", "Wall2" }) {
+		foreach (string name in new[] { "Wall1", "Wall2", "Wall3", "Wall4" }) {
 			GameObject wall = Prefab (name, name, 0.1f);
 			wall.AddComponent<Animation> ().length = 0.5f;
 			wall.AddComponent<Wall> ()._rigidbody = wall.AddComponent<Rigidbody> ();
@@ -86,7 +86,7 @@ public static class Scenes {
 		Box (wall, width, height);
 	}
 
-	static Player Joueur (string name, int number, float x, float y, int dir, bool ai) {
+	public static Player Joueur (string name, int number, float x, float y, int dir, bool ai) {
 		GameObject go = new GameObject (name);
 		go.tag = "Player";
 		foreach (string part in new[] { "Moustach", "Water", "Spot" })

@@ -390,26 +390,26 @@ public class Player : MonoBehaviour {
 				}
 			}
 		}
-		else if (playernumber == 4)	//player 4 controller up left right down keyboard
+		else if (playernumber == 4)	//player 4 controller i j k l
 		{
-			if (Input.GetKeyDown(KeyCode.UpArrow)) {
+			if (Input.GetKeyDown("i")) {
 				if (dir != 2) {
 					dir = 8;
 				}
 			}
-			if (Input.GetKeyDown(KeyCode.DownArrow)) {
+			if (Input.GetKeyDown("k")) {
 				if (dir != 8)
 				{
 					dir = 2;
 				}
 			}
-			if (Input.GetKeyDown(KeyCode.LeftArrow)) {
+			if (Input.GetKeyDown("j")) {
 				if (dir != 6)
 				{
 					dir = 4;
 				}
 			}
-			if (Input.GetKeyDown(KeyCode.RightArrow)) 
+			if (Input.GetKeyDown("l")) 
 			{
 				if (dir != 4)
 				{
@@ -439,13 +439,15 @@ public class Player : MonoBehaviour {
 	}
 	/// <summary>
 	/// Drops one pooled wall segment per frame at the player's position, carrying food count and
-	/// tail-loss state. Only players 1 and 2 pick a prefab here.
+	/// tail-loss state.
 	/// </summary>
 	void WallCreate() {	//only create wall and update wall
 		if (playernumber == 1)	//create wall1 for player 1
 			Instancex = _objectpooler.GetObjFromPool(Wall1);
 		else if (playernumber == 2)	//or wall2 for player 2
 			Instancex = _objectpooler.GetObjFromPool(Wall2);
+		else	//or wall3, wall4 from Resources for players 3 and 4
+			Instancex = _objectpooler.GetObjFromPool(Resources.Load("Wall" + playernumber) as GameObject);
 		Instancex.transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);//init position to center player
 		Wallscript = Instancex.GetComponent<Wall>();// load script
 		Wallscript.uplife(foodeaten);

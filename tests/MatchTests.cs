@@ -49,4 +49,21 @@ public class MatchTests {
 		Play.Frames (200);
 		Assert.Equal ("Draw", Play.Text);
 	}
+
+	[Fact]
+	public void FourPlayersSteerWithTheirOwnKeysAndLeaveTheirOwnTrails () {
+		Play.Load ("IphoneBlackGame");
+		Play.Get<Level1> ("Main Camera").numberofplayer = 4;
+		Player joueur2 = Play.Joueur ("Joueur2");
+		Player joueur3 = Scenes.Joueur ("Joueur3", 3, 5, 20, 2, false), joueur4 = Scenes.Joueur ("Joueur4", 4, 25, 10, 8, false);
+		Assert.DoesNotContain ("Exception", Play.Printed (() => Play.Frames (150)));
+		Assert.NotEmpty (GameObject.FindGameObjectsWithTag ("Wall3"));
+		Assert.NotEmpty (GameObject.FindGameObjectsWithTag ("Wall4"));
+		Play.Frames (1, KeyCode.LeftArrow);
+		Assert.Equal (4, joueur2.dir);
+		Assert.Equal (8, joueur4.dir);
+		Play.Frames (1, KeyCode.L);
+		Assert.Equal (6, joueur4.dir);
+		Assert.True (joueur3.alive && joueur4.alive);
+	}
 }

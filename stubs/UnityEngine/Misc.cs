@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static int frameCount;
 	}
 
-	public enum KeyCode { A, D, Q, S, W, Z, UpArrow, DownArrow, LeftArrow, RightArrow, Return, Escape, Keypad4, Keypad5, Keypad6, Keypad8 }
+	public enum KeyCode { A, D, Q, S, W, Z, I, J, K, L, UpArrow, DownArrow, LeftArrow, RightArrow, Return, Escape, Keypad4, Keypad5, Keypad6, Keypad8 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
