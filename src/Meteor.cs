@@ -60,7 +60,7 @@ public class Meteor : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter (Collider other) {	//OnTriggerEnter tells us when we have collided with another gameObject. 
 		//collide with anything but food, bonus or outer wall
-		if ((other).name != "Food(Clone)" && (other).name != "Bonus(Clone)" && (other).tag != "OutWall")
+		if (other.name != "Food(Clone)" && other.name != "Bonus(Clone)" && other.tag != "OutWall")
 		{
 			Explosion ();
 			ExplosionBlast ();

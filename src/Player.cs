@@ -42,7 +42,7 @@ public class Player : MonoBehaviour {
 	public bool is_AI = false;//if player is ai
 	public bool loosetail;
 	public int loosetailtimer;	//timer when taking bonus who make player loose his tail
-	public Alnevan.ObjectPooler _objectpooler;	//init object pooler class
+	public ObjectPooler _objectpooler;	//init object pooler class
 	public bool is_in_menu = true;
 	public bool is_in_timer = true;
 	public GameObject Wall1;
@@ -75,7 +75,7 @@ public class Player : MonoBehaviour {
 		// Overrides the field default. Each food adds 0.1 to the spot range, e.g. 5 foods give
 		// 10.5.
 		light_intensiter = 10f;
-		_objectpooler = GameObject.Find("Main Camera").GetComponent<Alnevan.ObjectPooler>();
+		_objectpooler = GameObject.Find("Main Camera").GetComponent<ObjectPooler>();
 		// Every player adds 210 objects to the shared pool on the camera, so two players
 		// pre-create 420.
 		_objectpooler.InstantiatePool(Wall1, 100);
@@ -268,7 +268,7 @@ public class Player : MonoBehaviour {
 		// random.
 		if (distance >= 2f) {	// if it's surrounded choose somewhere to turn
 			// The int overload excludes 2, so each side has a 50% chance.
-			if (UnityEngine.Random.Range(0, 2) == 1)
+			if (Random.Range(0, 2) == 1)
 				MoveRight();
 			else
 				MoveLeft();
@@ -474,13 +474,13 @@ public class Player : MonoBehaviour {
 			// Only this player's own wall clones are pushed. Other rigidbodies in range are left
 			// alone.
 			if (hit && hit.GetComponent<Rigidbody> ()) {	//add force on only wall make explosion only on wall don't affect weel
-				if (playernumber == 1 && (hit).name == "Wall1(Clone)")
+				if (playernumber == 1 && hit.name == "Wall1(Clone)")
 					hit.GetComponent<Rigidbody>().AddExplosionForce(power, pos, radius, 3.0F);
-				if (playernumber == 2 && (hit).name == "Wall2(Clone)")
+				if (playernumber == 2 && hit.name == "Wall2(Clone)")
 					hit.GetComponent<Rigidbody>().AddExplosionForce(power, pos, radius, 3.0F);
-				if (playernumber == 3 && (hit).name == "Wall3(Clone)")
+				if (playernumber == 3 && hit.name == "Wall3(Clone)")
 					hit.GetComponent<Rigidbody>().AddExplosionForce(power, pos, radius, 3.0F);
-				if (playernumber == 4 && (hit).name == "Wall4(Clone)")
+				if (playernumber == 4 && hit.name == "Wall4(Clone)")
 					hit.GetComponent<Rigidbody>().AddExplosionForce(power, pos, radius, 3.0F);
 			}
 		}
@@ -498,7 +498,7 @@ public class Player : MonoBehaviour {
 	}
 	void OnTriggerEnter (Collider other) {	//OnTriggerEnter tells us when we have collided with another gameObject. 
 		// Food is checked first and never kills. It raises the score and widens the spotlight.
-		if ((other).name == "Food(Clone)") {//collide with item food
+		if (other.name == "Food(Clone)") {//collide with item food
 			ScriptSound.playSfx("snes-startup");
 			light_intensiter = light_intensiter + 0.1f;
 			foodeaten++;//increase food score
@@ -509,7 +509,7 @@ public class Player : MonoBehaviour {
 		} else if (invinsible == true){ //or collide with item wall when other player have invincible
 			Explosion();
 			ExplosionBlast();
-			if ((other).tag == "OutWall")
+			if (other.tag == "OutWall")
 			{
 				// The alive check makes the count drop once per player, even if several triggers
 				// fire before Destroy takes effect.
@@ -528,7 +528,7 @@ public class Player : MonoBehaviour {
 				Destroy (this.gameObject);
 			}
 		}
-		else if ((other).name != "Food(Clone)" && (other).name != "Bonus(Clone)") { //others collide die based on OnTriggerEnter that Destroy player
+		else if (other.name != "Food(Clone)" && other.name != "Bonus(Clone)") { //others collide die based on OnTriggerEnter that Destroy player
 			// Any contact other than food or bonus kills the player.
 			if (alive == true) {
 				LevelScript.numberofplayeralive -= 1;	//decrease number of player alive for end win condition

@@ -57,7 +57,7 @@ public class Wall : MonoBehaviour {
         }
         if (PlayerScript.alive == false || fakedeath == true) {
             // Integer Random.Range excludes the max, so each axis gets -1, 0 or 1.
-            Vector3 fforce = new Vector3((int)Random.Range(-1, 2), (int)Random.Range(-1, 2), 0);
+            Vector3 fforce = new Vector3(Random.Range(-1, 2), Random.Range(-1, 2), 0);
 
             if (this != null) {
                 GetComponent<Rigidbody>().AddRelativeForce(fforce);
