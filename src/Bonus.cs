@@ -13,7 +13,7 @@ public class Bonus : MonoBehaviour {
 	Player PlayerScript;
 	
 	CentralText CentralScript;
-	GameObject joueur;
+	GameObject level;
 	GameObject text;
 	public GameObject n;
 	/// <summary>
@@ -114,8 +114,8 @@ public class Bonus : MonoBehaviour {
 						break;
 						
 				case 3:
-						joueur = GameObject.Find ("Main Camera");
-						LevelScript = joueur.GetComponent<Level1>();
+						level = GameObject.Find ("Main Camera");
+						LevelScript = level.GetComponent<Level1>();
 						// These values on the camera's Level1 drive the food spawning; this case
 						// puts its food timer at 50 and its dust timer at 0.
 						LevelScript.TimeBeforeFood = 1;

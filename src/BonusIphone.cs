@@ -9,7 +9,7 @@ public class BonusIphone : MonoBehaviour {
 	Player PlayerScript;
 	
 	CentralText CentralScript;
-	GameObject joueur;
+	GameObject level;
 	GameObject text;
 	public GameObject n;
 	/// <summary>
@@ -109,8 +109,8 @@ public class BonusIphone : MonoBehaviour {
 						break;
 
 		           case 3:
-						joueur = GameObject.Find ("Main Camera");
-						LevelScript = joueur.GetComponent<Level1>();
+						level = GameObject.Find ("Main Camera");
+						LevelScript = level.GetComponent<Level1>();
 						LevelScript.TimeBeforeFood = 1;
 						// Same kind of food boost as Bonus, but with a 200 food timer and a 500
 						// dust timer.

@@ -6,7 +6,7 @@ public class Wall : MonoBehaviour {
     GameObject joueur;
     public string n;
     public bool fakedeath = false;
-    GameObject[] planets;
+    GameObject[] players;
     public bool loosetail = false;
     public int loosetailtimer = 0;
     public Rigidbody _rigidbody;
@@ -67,11 +67,11 @@ public class Wall : MonoBehaviour {
             life = 50000;
         }
         if (loosetail == true) {
-            planets = GameObject.FindGameObjectsWithTag("Player");
-            foreach (GameObject planet in planets) {
-                float dist = Vector3.Distance(planet.transform.position, transform.position);
+            players = GameObject.FindGameObjectsWithTag("Player");
+            foreach (GameObject player in players) {
+                float dist = Vector3.Distance(player.transform.position, transform.position);
                 if (dist <= 3) {
-                    Vector3 attForce = planet.transform.position - transform.position;
+                    Vector3 attForce = player.transform.position - transform.position;
                     // Pull is 2 at distance 0, falling to 1 at the 3-unit cutoff.
                     GetComponent<Rigidbody>().AddForce(attForce.normalized * (1 - dist / 6) * 2);
                 }

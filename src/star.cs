@@ -5,7 +5,7 @@ public class star : MonoBehaviour {
     GameObject n;
     Vector3 _pos;
 
-    GameObject[] planets;
+    GameObject[] players;
     public Player Playerscript;
     public float maxGravDist = 0.01f;
     public float maxGravity = 2f;
@@ -20,7 +20,7 @@ public class star : MonoBehaviour {
         if (this != null) {
             GetComponent<Rigidbody>().AddRelativeForce(fforce);
         }
-        planets = GameObject.FindGameObjectsWithTag("Player");
+        players = GameObject.FindGameObjectsWithTag("Player");
     }
 
     // Update is called once per frame
@@ -29,12 +29,12 @@ public class star : MonoBehaviour {
         timerlife -= Time.deltaTime;
         if (timerlife <= 0f)
             Destroy(gameObject);
-        planets = GameObject.FindGameObjectsWithTag("Player");
-        foreach (GameObject planet in planets) {
-            float dist = Vector3.Distance(planet.transform.position, transform.position);
-            Playerscript = planet.GetComponent<Player>();
+        players = GameObject.FindGameObjectsWithTag("Player");
+        foreach (GameObject player in players) {
+            float dist = Vector3.Distance(player.transform.position, transform.position);
+            Playerscript = player.GetComponent<Player>();
             if (dist <= maxSVGravityDist) {
-                Vector3 attForce = planet.transform.position - transform.position;
+                Vector3 attForce = player.transform.position - transform.position;
                 // Pull is maxGravity at distance 0, falling linearly to 0 at maxSVGravityDist;
                 // with defaults, distance 200 gives 1.
                 GetComponent<Rigidbody>().AddForce(attForce.normalized * (1 - dist / maxSVGravityDist) * maxGravity);
