@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One short test a job of the game (the two-player match is in MatchTests).
+/// One short test for each thing the game does (the two-player match is in MatchTests).
 /// </summary>
 public class JobTests {
 	[Fact]

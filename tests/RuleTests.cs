@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules and branches that the jobs rest on.
+/// The rules and branches that the game rests on.
 /// </summary>
 public class RuleTests {
 	/// <summary>A match with its players put aside, so that no end reloads it.</summary>
